@@ -1,0 +1,42 @@
+using System.IO;
+using Velnolix.datastructure;
+
+namespace Velnolix
+{
+    /// <summary>
+    /// Tests if document is based on specified file or directory.
+    /// </summary>
+    public class FileSystemMatcher
+    {
+        /// <summary>
+        /// The reference file or folder that every Match call compares against.
+        /// </summary>
+        private FileSystemInfo di;
+
+        /// <summary>
+        /// Initializes a new instance of FileSystemMatcher.
+        /// </summary>
+        /// <param name="di">The file system object for which to search.</param>
+        public FileSystemMatcher(FileSystemInfo di)
+        {
+            this.di = di;
+        }
+
+        /// <summary>
+        /// Compares the item for a match against the file or directory described by this instance.
+        /// </summary>
+        /// <param name="item">The file system object (either a FileInfo or DirectoryInfo) to match.</param>
+        /// <returns>true if the match is found; otherwise, false.</returns>
+        public bool Match(FileSystemInfo item)
+        {
+            // This is an ordinal comparison that respects case. It is stricter than the
+            // lower-cased keys used in Documents.
+            if (this.di.FullName == item.FullName)
+            {
+                return true;
+            }
+
+            return false;
+        }
+    }
+}
