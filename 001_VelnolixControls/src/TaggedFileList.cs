@@ -8,17 +8,11 @@ using System.Collections.Generic;
 
 using Microsoft.Win32.SafeHandles;
 
-using TagnificLibrary;
-using TagnificLibrary.Advanced;
-using Tagnific.Forms;
-using Tagnific.Properties;
+using Velnolix.Forms;
 using SysImageList = Raccoom.Win32.SystemImageList;
 using SysImage = Raccoom.Win32.SystemImageListHelper;
 using Velnolix.datastructure;
-using Tagnific.linq_extensions;
-using Tagnific.additional_information;
 using System.Linq;
-using GLEE = Microsoft.GLEE;
 namespace Velnolix.Controls
 {
     public partial class TaggedFileList : UserControl, ITaggedFileList, IDragFiles
@@ -285,7 +279,7 @@ namespace Velnolix.Controls
                     lvi.Remove();
                 }
             }
-            Documents.Remove(doc);
+            DocumentsMap.Remove(doc);
 
             if (FileListChanged != null) 
                 FileListChanged();
@@ -1406,7 +1400,7 @@ namespace Velnolix.Controls
         }
         private void SetMultiSelect()
         {
-            lstIcons.MultiSelect = true;
+            lstIcons.MultiSelect = myMultiSelect;
         }
 
 

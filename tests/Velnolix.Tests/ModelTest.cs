@@ -55,7 +55,7 @@ namespace Velnolix.Tests
             System.IO.File.WriteAllText(Path.Combine(Root, "index.xml"), xml);
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Directory.SetCurrentDirectory(myOldDirectory);
             try { Directory.Delete(Root, true); } catch (IOException) { }

@@ -1,0 +1,12 @@
+namespace Velnolix.Controls
+{
+    /// <summary>
+    /// A list of documents whose selection other controls follow.
+    /// </summary>
+    public interface ITaggedFileList
+    {
+        event TaggedFileListDelegate SelectionChanged;
+
+        Document CurrentDocument { get; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Velnolix.Controls
+{
+    public delegate void TaggedFileListDelegate(object sender, DocumentEventArgs e);
+}
