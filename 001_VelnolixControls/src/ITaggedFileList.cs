@@ -6,7 +6,5 @@ namespace Velnolix.Controls
     public interface ITaggedFileList
     {
         event TaggedFileListDelegate SelectionChanged;
-
-        Document CurrentDocument { get; }
     }
 }
