@@ -973,7 +973,7 @@ namespace Velnolix.Controls
             {
                 tsmiSplitPDF.Visible = SelectedItem.CanSplit();
                 tsmiRotatePDF.Visible =
-                    false; tsmiExpandFolder.Visible = SelectedItem.CanExpand();
+                    SelectedItem.CanRotate(); tsmiExpandFolder.Visible = SelectedItem.CanExpand();
             }
             else
             {

@@ -10,25 +10,26 @@ namespace Velnolix
     public class MainForm : Form
     {
         private FileReader fr = FileReader.GetInstance();
-        internal ToolStripTextBox txtSearch = new ToolStripTextBox();
+        internal TextBox txtSearch = new TextBox();
+        private ToolTip toolTip = new ToolTip();
         internal FileTagTriple fileTagTriple = new FileTagTriple();
 
         public MainForm()
         {
             Text = "Velnolix " + fr.GetVersionText();
             Size = new System.Drawing.Size(900, 600);
-            ToolStrip toolStrip = new ToolStrip();
-            toolStrip.Items.Add(new ToolStripLabel("Zoeken:"));
-            txtSearch.AutoSize = false;
+            Panel searchBar = new Panel { Dock = DockStyle.Top, Height = 28 };
+            searchBar.Controls.Add(new Label { Text = "Zoeken:", AutoSize = true, Location = new System.Drawing.Point(4, 7) });
+            txtSearch.Location = new System.Drawing.Point(60, 4);
             txtSearch.Width = 300;
-            txtSearch.ToolTipText = "Tags om op te zoeken, gescheiden door spaties";
+            toolTip.SetToolTip(txtSearch, "Tags om op te zoeken, gescheiden door spaties");
             txtSearch.KeyDown += txtSearch_KeyDown;
-            toolStrip.Items.Add(txtSearch);
+            searchBar.Controls.Add(txtSearch);
             fileTagTriple.Dock = DockStyle.Fill;
             fileTagTriple.EditTags = true;
             fileTagTriple.ShowFileTree = true;
             Controls.Add(fileTagTriple);
-            Controls.Add(toolStrip);
+            Controls.Add(searchBar);
             Shown += delegate { txtSearch.Focus(); };
         }
 

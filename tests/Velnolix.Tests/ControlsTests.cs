@@ -100,6 +100,33 @@ namespace Velnolix.Tests
         }
 
         [Fact]
+        public void ContextMenuRotatesOnlySinglePagePdfs()
+        {
+            string[] pdfs = { Path.Combine(Root, "een.pdf"), Path.Combine(Root, "drie.pdf") };
+            for (int n = 0; n < 2; n++)
+            {
+                PdfDocument doc = new PdfDocument();
+                for (int i = 0; i < 1 + 2 * n; i++) doc.AddPage();
+                doc.Save(pdfs[n]);
+            }
+            myList.AddFiles(pdfs);
+            ContextMenuStrip menu = Field<ContextMenuStrip>(myList, "contextMenuStrip1");
+            ToolStripItem rotate = Field<ToolStripItem>(myList, "tsmiRotatePDF");
+
+            myList.SelectedIndex = 1;
+            menu.Show(myRows, 10, 10);
+            Assert.False(rotate.Available);
+            menu.Close();
+            myList.SelectedIndex = -1;
+            myList.SelectedIndex = 0;
+            menu.Show(myRows, 10, 10);
+            Assert.True(rotate.Available);
+            rotate.PerformClick();
+            menu.Close();
+            Assert.Equal(90, PdfSharp.Pdf.IO.PdfReader.Open(pdfs[0], PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).Pages[0].Rotate);
+        }
+
+        [Fact]
         public void LabelEditRenamesTheFile()
         {
             myList.AddFiles(new[] { MakeFile("naam/oud.txt") });
