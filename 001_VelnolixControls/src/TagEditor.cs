@@ -102,7 +102,7 @@ namespace Velnolix.Controls
 						// restores it even if loading throws.
 						delayedWrite.Silent = true;
 						    // modifying the text locally should not trigger writeback
-						setInternalText(e.Document);
+						CurrentDocument = doc;
 					}
 					finally
 					{

@@ -174,7 +174,7 @@ namespace Velnolix.Controls
                 lvi.Group = GetGroup(doc1);
             lstIcons.Items.Add(lvi);
 
-            ListViewItem.ListViewSubItem lvsi = new ListViewItem.ListViewSubItem();
+            ListViewItem.ListViewSubItem lvsi = new ListViewItem.ListViewSubItem(lvi, doc2.FileName);
             lvi.SubItems.Add(lvsi);
 
             if (FileListChanged != null) 
@@ -406,7 +406,7 @@ namespace Velnolix.Controls
                 {
                     lstIcons.SelectedIndices.Clear();
                 }
-                else if (lstIcons.Items.Count >= value)
+                else if (lstIcons.Items.Count > value)
                 {
                     lstIcons.SelectedIndices.Add(value);
                 }
@@ -879,13 +879,13 @@ namespace Velnolix.Controls
             int si = SelectedIndex;
             int cc = lstIcons.Items[si].IndentCount;
             bool next = true;
-            // Walks upward while rows share the selected row's indent and stops at the first row
-            // with a different indent, or at row 0. For example, indents [0,1,1] with row 2
+            // Walks upward past rows at the selected row's indent or deeper and stops at the first
+            // row with a smaller indent, or at row 0. For example, indents [0,1,2,1] with row 3
             // selected stop at row 0 and select it.
             while (si > 0 && next == true)
             {
                 si--;
-                next = (lstIcons.Items[si].IndentCount == cc);
+                next = (lstIcons.Items[si].IndentCount >= cc);
             }
             lstIcons.Items[si].Selected = true;
         }
@@ -1037,10 +1037,13 @@ namespace Velnolix.Controls
 
         private void lstIcons_AfterLabelEdit(object sender, LabelEditEventArgs e)
         {
-            // Set on every label edit, including a cancelled one where Label is null.
-            labeling = true;
+            // Set only when a label is committed. A cancelled edit, where Label is null, leaves no
+            // Enter to swallow.
+            labeling = e.Label != null;
             if (e.Label != null)
             {
+                // The row text is set below from the document, never from the typed label.
+                e.CancelEdit = true;
                 String label = e.Label;
                 ListViewItem sender2 = lstIcons.Items[e.Item];
                 File file = sender2.Tag as File;
@@ -1051,8 +1054,7 @@ namespace Velnolix.Controls
                     ll = file.Rename(label);
                     if (ll)
                     {
-                        string name = file.Info.Name;
-                        sender2.Text = name;
+                        SetListViewItemText(sender2, file);
                     }
                 }
                 else
@@ -1533,8 +1535,8 @@ namespace Velnolix.Controls
             {
                 ListViewItem lvix = x as ListViewItem;
                 ListViewItem lviy = y as ListViewItem;
-                FileSystemInfo ix = lvix.Tag as FileSystemInfo;
-                FileSystemInfo iy = lviy.Tag as FileSystemInfo;
+                FileSystemInfo ix = (lvix.Tag as Document).Info;
+                FileSystemInfo iy = (lviy.Tag as Document).Info;
 
                 // Uses string.CompareTo, which is culture-sensitive and case-aware.
                 if (SortOrder == SortOrder.Ascending)

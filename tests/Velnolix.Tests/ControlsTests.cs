@@ -133,6 +133,21 @@ namespace Velnolix.Tests
             Call(myList, "lstIcons_AfterLabelEdit", myRows, new LabelEditEventArgs(0, "nieuw.txt"));
             Assert.Equal("nieuw.txt", myRows.Items[0].Text);
             Assert.True(System.IO.File.Exists(Path.Combine(Root, "naam", "nieuw.txt")));
+
+            string bezet = MakeFile("naam/bezet.txt");
+            Rename(0, "bezet.txt");
+            Assert.Equal("nieuw.txt", myRows.Items[0].Text);
+            myList.ShowGroups = false;
+            Rename(0, "anders.txt");
+            Assert.Equal(Path.Combine(Root, "naam", "anders.txt"), myRows.Items[0].Text);
+        }
+
+        private void Rename(int row, string label)
+        {
+            myRows.Items[row].BeginEdit();
+            TextBox box = Field<TextBox>(Field<Control>(myRows, "item_control"), "edit_text_box");
+            box.Text = label;
+            Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
         }
 
         [Fact]
@@ -164,6 +179,17 @@ namespace Velnolix.Tests
 
             Field<ToolStripButton>(editor, "tsbtNameTags").PerformClick();
             Assert.Equal("ednieuw " + doc.ExtractFileSystemTags(), text.Text);
+
+            Document other = Tagged("ed/b.txt", "edander");
+            TaggedFileList list = Show(new TaggedFileList());
+            list.Documents = new List<Document> { doc, other };
+            editor.Source = list;
+            list.SelectedItem = doc;
+            text.Text = "edbewaard";
+            list.SelectedItem = other;
+            Assert.Equal("edbewaard", doc.Keywords);
+            Assert.Same(other, editor.CurrentDocument);
+            Assert.Equal("edander", text.Text);
         }
     }
 
