@@ -463,7 +463,7 @@ namespace Velnolix {
             if (GetType() == typeof(WebDocument)) {
                 return result;
             }
-            if (Info.Extension == ".pdf") {
+            if (Info != null && Info.Extension == ".pdf") {
                 try {
                     PdfSharp.Pdf.PdfDocument pdDoc = PdfSharp.Pdf.IO.PdfReader.Open(FileName, PdfSharp.Pdf.IO.PdfDocumentOpenMode.InformationOnly);
                     int pagec = pdDoc.PageCount;
@@ -497,8 +497,8 @@ namespace Velnolix {
             if (file1 == file2) {
                 return true;
             }
-            FileStream fs1 = new FileStream(file1, FileMode.Open);
-            FileStream fs2 = new FileStream(file2, FileMode.Open);
+            using FileStream fs1 = new FileStream(file1, FileMode.Open);
+            using FileStream fs2 = new FileStream(file2, FileMode.Open);
 
             // Check the file sizes. If they are not the same, the files 
             // are not the same.

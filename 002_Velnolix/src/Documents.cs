@@ -124,15 +124,15 @@ namespace Velnolix
         private Document FindOrCreate(Uri uri)
         {
             if (uri == null) return null;
-            string key = uri.AbsoluteUri.ToLower();
+            string key = uri.AbsoluteUri;
             if (ContainsKey(key))
             {
                 return this[key];
             }
             else
             {
-                // The lower-cased key is passed on. CreateUri then stores the document under the
-                // WebDocument's Identifier.
+                // The key is passed on as given. CreateUri then stores the document under the
+                // WebDocument's Identifier, which is the same AbsoluteUri.
                 Document doc = CreateUri(key, null, null);
                 return doc;
             }
@@ -164,9 +164,8 @@ namespace Velnolix
         /// <returns>Whether or not a document exists.</returns>
         public bool Contains(string path)
         {
-            // FindOrCreate adds a document for any unknown path. So this returns true for every
-            // non-null path and can raise OnDocumentAdded.
-            return FindOrCreate(path) != null;
+            // Only looks the path up, so an unknown path gives false and nothing is added.
+            return DocumentExists(path);
         }
 
         /// <summary>

@@ -495,6 +495,7 @@ namespace Velnolix
 					result.Add(new DirectoryInfo(str));
 					
 				}
+				reader.Close();
 			}
 			catch (FileNotFoundException ex)
 			{
@@ -545,8 +546,8 @@ namespace Velnolix
 		private void ReadIndex()
 		{
 			// GetIndexVersion returns 0 when no index file exists, -1 when the file cannot be
-			// parsed, 1 for a root without attributes, and otherwise the number in the version
-			// attribute.
+			// parsed or holds no index element, 1 for a root without attributes, and otherwise the
+			// number in the version attribute.
 			IndexVersion = GetIndexVersion();
 			if (IndexVersion == 1)
 				ReadIndexV1();
@@ -568,9 +569,11 @@ namespace Velnolix
 				MessageBox.Show("De index is beschadigd. Er wordt een nieuwe index aangemaakt.");
 			}
 
-			// Whatever version was read, the in-memory index is marked current, so WriteIndex
-			// always saves in the version 3 layout afterwards.
-			IndexVersion = CURRENT_INDEX_VERSION;
+			// Any version up to the current one is marked current, so WriteIndex saves in the
+			// version 3 layout afterwards. A higher version stays, so WriteIndex leaves that index
+			// alone.
+			if (IndexVersion <= CURRENT_INDEX_VERSION)
+				IndexVersion = CURRENT_INDEX_VERSION;
 		}
 
 		public int IndexVersion
@@ -594,6 +597,10 @@ namespace Velnolix
 
 					while (xnode != null && !xnode.Name.Equals("index"))
 						xnode = doc.ReadNode(reader);
+
+					// A file without an index element counts as damaged.
+					if (xnode == null)
+						return result;
 
 					// An index element without attributes predates the version attribute and is
 					// treated as the first format.
@@ -1792,9 +1799,8 @@ namespace Velnolix
 			}
 			TagInstanceList l = new TagInstanceList();
 			l.AddRange(folderInstances);
-			// The list is replaced by the instances' own types, so the Empty and Any tags added
-			// above are not in the returned list.
-			tagtypes = l.TagTypes;
+			// The instances' own types follow the Empty and Any tags added above.
+			tagtypes.AddRange(l.TagTypes);
 
 			return tagtypes;
 		}
@@ -1803,7 +1809,7 @@ namespace Velnolix
 			{
 				// Names are compared case-insensitively. A null second node never matches, and a
 				// null name matches only another null name.
-				return node != null && (node.Name == null ? node1.Name == null : node1.Name.ToLower().Equals(node.Name.ToLower()));
+				return node != null && (node.Name == null ? node1.Name == null : node1.Name != null && node1.Name.ToLower().Equals(node.Name.ToLower()));
 			};
 
 		public List<Document> Monitor

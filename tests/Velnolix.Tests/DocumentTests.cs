@@ -26,12 +26,14 @@ namespace Velnolix.Tests
             Document site = docs.GetOrCreateDocument(new Uri("http://example.org/docpagina"));
             Assert.IsType<WebDocument>(site);
             Assert.Same(site, docs.GetOrCreateDocument(new Uri("http://example.org/docpagina")));
+            Assert.False(docs.Contains(Path.Combine(Root, "d", "b.txt")));
             Assert.Equal(new[] { byPath, site }, added);
 
             docs.Remove(byPath);
             docs.Remove(site);
             Assert.Equal(new[] { byPath, site }, removed);
             Assert.Empty(docs);
+            Assert.Equal("http://example.org/DocPagina?Id=A", docs.GetOrCreateDocument(new Uri("http://example.org/DocPagina?Id=A")).FileName);
         }
 
         [Fact]
@@ -77,6 +79,7 @@ namespace Velnolix.Tests
             List<INode> related = doc.RelatedNodes;
             Assert.Equal(new[] { "rlx", "my docs", "b.txt" }, related.Select(n => n.Name));
             Assert.Same(Fr.KeywordTypes.Find("rlx"), related[0]);
+            Assert.Empty(Fr.DocumentIndex.GetOrCreateDocument("::{20d04fe0-3aea-1069-a2d8-08002b30309d}").RelatedNodes);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Velnolix;
 using Velnolix.datastructure;
 using Xunit;
@@ -44,6 +45,26 @@ namespace Velnolix.Tests
             Assert.Equal("ixdrie", Fr.DocumentIndex.GetDocument(b).Keywords);
             Assert.Equal("Pagina", ((WebDocument)Fr.DocumentIndex.GetDocument("http://example.org/ixpagina")).Title);
             Assert.Contains(Fr.KeywordClasses.Find("ixklasse3"), ((TagType)Fr.KeywordTypes.Find("ixvier")).Classes);
+
+            WriteIndex("<?xml version=\"1.0\"?>\r\n<files/>");
+            Answered(Fr.Load);
+            string newer = "<index version=\"4\"><files><file name=\"" + a + "\" tags=\"ixnieuw\"/></files></index>";
+            WriteIndex(newer);
+            Answered(Fr.Load);
+            Fr.WriteIndex();
+            Assert.Equal(newer, System.IO.File.ReadAllText(Path.Combine(Root, "index.xml")));
+        }
+
+        /// <summary>
+        /// Runs a load that shows a message box, and closes the box.
+        /// </summary>
+        private static void Answered(System.Action load)
+        {
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += delegate { foreach (Form box in Application.OpenForms.Cast<Form>().ToList()) box.Close(); };
+            answer.Start();
+            load();
+            answer.Dispose();
         }
 
         [Fact]
@@ -121,6 +142,8 @@ namespace Velnolix.Tests
             boek.Classes.Add(klasse);
             klasse.TagTypes.Add(boek);
             TagTypeList list = new TagTypeList { boek, brief, kast };
+
+            Assert.Equal(new INode[] { TagTypeList.EmptyTag, TagTypeList.AnyTag }, Fr.GetKeywordTypesByFolder(new DirectoryInfo(Path.Combine(Root, "t")), true, true));
 
             TagTypeTree alpha = list.GetAlphabeticalTree();
             Assert.Equal(2, alpha.Count);
