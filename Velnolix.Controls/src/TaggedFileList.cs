@@ -570,9 +570,9 @@ namespace Velnolix.Controls
                 myFilter = value;
                 // Exactly one filter button is checked to match the new value, and then the list
                 // is rebuilt.
-                tsmiFileTagFilterNone.Checked = myFilter == TagFilter.All;
-                tsmiFileTagFilterNo.Checked = myFilter == TagFilter.IsUntagged;
-                tsmiFileTagFilterYes.Checked = myFilter == TagFilter.IsTagged;
+                tsmiFileTagFilterNone.Checked = myFilter == TagFilter.None;
+                tsmiFileTagFilterNo.Checked = myFilter == TagFilter.WithoutKeywords;
+                tsmiFileTagFilterYes.Checked = myFilter == TagFilter.WithKeywords;
                 ShowDocuments();
             }
         }
@@ -1085,7 +1085,7 @@ namespace Velnolix.Controls
 
         private void gisterenToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            History(TimeFrameEnum.YESTERDAY);
+            History(TimeFrameEnum.Yesterday);
         }
 
         private void GetModifiedDates()
@@ -1118,7 +1118,7 @@ namespace Velnolix.Controls
 
         private void toolStripButton1_ButtonClick(object sender, EventArgs e)
         {
-            History(TimeFrameEnum.TODAY);
+            History(TimeFrameEnum.Today);
         }
 
 
@@ -1139,28 +1139,28 @@ namespace Velnolix.Controls
 
         private void vandaagToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            History(TimeFrameEnum.TODAY);
+            History(TimeFrameEnum.Today);
 
         }
 
         private void afgelopenWeekToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            History(TimeFrameEnum.LASTWEEK);
+            History(TimeFrameEnum.LastWeek);
         }
 
         private void vorigeWeekToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            History(TimeFrameEnum.EARLIERSTHISWEEK);
+            History(TimeFrameEnum.ThisWeek);
         }
 
         private void dezeMaandToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            History(TimeFrameEnum.THISMONTH);
+            History(TimeFrameEnum.ThisMonth);
         }
 
         private void vorigeMaandToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            History(TimeFrameEnum.LASTMONTH);
+            History(TimeFrameEnum.LastMonth);
         }
         #endregion
         #region ListView Drag IconIndex Keyevents
@@ -1283,19 +1283,19 @@ namespace Velnolix.Controls
         {
             // This button switches between untagged and tagged. A click while All is active
             // selects untagged.
-            if (Filter == TagFilter.IsUntagged)
-                Filter = TagFilter.IsTagged;
+            if (Filter == TagFilter.WithoutKeywords)
+                Filter = TagFilter.WithKeywords;
             else
-                Filter = TagFilter.IsUntagged;
+                Filter = TagFilter.WithoutKeywords;
         }
 
         private void toolStripButton3_Click(object sender, EventArgs e)
         {
             // This button switches between tagged and All.
-            if (Filter == TagFilter.IsTagged)
-                Filter = TagFilter.All;
+            if (Filter == TagFilter.WithKeywords)
+                Filter = TagFilter.None;
             else
-                Filter = TagFilter.IsTagged;
+                Filter = TagFilter.WithKeywords;
         }
 
         private void lstIcons_RetrieveVirtualItem(object sender, RetrieveVirtualItemEventArgs e)
@@ -1333,10 +1333,10 @@ namespace Velnolix.Controls
         private void toolStripButton4_Click(object sender, EventArgs e)
         {
             // This button switches between untagged and All.
-            if (Filter == TagFilter.All)
-                Filter = TagFilter.IsUntagged;
+            if (Filter == TagFilter.None)
+                Filter = TagFilter.WithoutKeywords;
             else
-                Filter = TagFilter.All;
+                Filter = TagFilter.None;
         }
         #endregion
         #region TagFilter CheckedChanged/StateChanged

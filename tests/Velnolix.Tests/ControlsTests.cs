@@ -43,7 +43,7 @@ namespace Velnolix.Tests
             Assert.Equal(new[] { "a.txt", "b.txt" }, myRows.Items.Cast<ListViewItem>().Select(i => i.Text));
 
             Click("tsmiFileTagFilterYes");
-            Assert.Equal(TagFilter.IsTagged, myList.Filter);
+            Assert.Equal(TagFilter.WithKeywords, myList.Filter);
             Assert.Equal(new object[] { a }, myRows.Items.Cast<ListViewItem>().Select(i => i.Tag));
             Click("tsmiFileTagFilterNo");
             Assert.Equal(new object[] { b }, myRows.Items.Cast<ListViewItem>().Select(i => i.Tag));

@@ -125,9 +125,9 @@ namespace Velnolix.Tests
             Assert.Equal(new[] { untagged }, Fr.GetFilteredList(TagFilter.WithoutKeywords));
 
             var both = new[] { tagged, untagged }.ToList();
-            Assert.Equal(both, Fr.GetFilesOrFolders(both, TagFilter.All));
-            Assert.Equal(new[] { tagged }, Fr.GetFilesOrFolders(both, TagFilter.IsTagged));
-            Assert.Equal(new[] { untagged }, Fr.GetFilesOrFolders(both, TagFilter.IsUntagged));
+            Assert.Equal(both, Fr.GetFilesOrFolders(both, TagFilter.None));
+            Assert.Equal(new[] { tagged }, Fr.GetFilesOrFolders(both, TagFilter.WithKeywords));
+            Assert.Equal(new[] { untagged }, Fr.GetFilesOrFolders(both, TagFilter.WithoutKeywords));
         }
 
         [Fact]
@@ -187,13 +187,13 @@ namespace Velnolix.Tests
             Assert.True(t.match(today) && t.match(System.DateTime.Now.AddSeconds(-1)) && !t.match(today.AddTicks(-1)));
             TimeFrame y = TimeFrame.Create(TimeFrameEnum.Yesterday);
             Assert.True(y.match(today.AddDays(-1)) && y.match(today) && !y.match(today.AddDays(-1).AddTicks(-1)));
-            TimeFrame w = TimeFrame.Create(TimeFrameEnum.EARLIERSTHISWEEK);
+            TimeFrame w = TimeFrame.Create(TimeFrameEnum.ThisWeek);
             Assert.Equal(sunday, w.From);
             TimeFrame lw = TimeFrame.Create(TimeFrameEnum.LastWeek);
             Assert.Equal(sunday.AddDays(-7), lw.From);
             Assert.Equal(sunday, lw.To);
             Assert.Equal(first, TimeFrame.Create(TimeFrameEnum.ThisMonth).From);
-            TimeFrame lm = TimeFrame.Create(TimeFrameEnum.LASTMONTH);
+            TimeFrame lm = TimeFrame.Create(TimeFrameEnum.LastMonth);
             Assert.Equal(first.AddMonths(-1), lm.From);
             Assert.Equal(first, lm.To);
         }

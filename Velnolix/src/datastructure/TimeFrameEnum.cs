@@ -1,7 +1,7 @@
 namespace Velnolix.datastructure
 {
     /// <summary>
-    /// The periods TimeFrame.Create knows. The upper-case names are the same frames.
+    /// The periods TimeFrame.Create knows.
     /// </summary>
     public enum TimeFrameEnum
     {
@@ -10,12 +10,6 @@ namespace Velnolix.datastructure
         ThisWeek,
         LastWeek,
         ThisMonth,
-        LastMonth,
-        TODAY = Today,
-        YESTERDAY = Yesterday,
-        EARLIERSTHISWEEK = ThisWeek,
-        LASTWEEK = LastWeek,
-        THISMONTH = ThisMonth,
-        LASTMONTH = LastMonth
+        LastMonth
     }
 }
