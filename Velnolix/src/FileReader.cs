@@ -555,14 +555,14 @@ namespace Velnolix
 				ReadIndexV2();
 			else if (IndexVersion == 3)
 				ReadIndexV3();
-			else if (IndexVersion > 3)
+			else if (IndexVersion > CURRENT_INDEX_VERSION)
 				MessageBox.Show("De index is van een hogere versie van dit programma en kan niet worden ingelezen.");
 			else if (IndexVersion == 0)
 			{
 				MessageBox.Show("Er is geen index aangetroffen. Er wordt een nieuwe index aangemaakt.");
 				// No index file exists yet, so the version is set to the current format and the
 				// empty index will be saved as version 3.
-				IndexVersion = 3;
+				IndexVersion = CURRENT_INDEX_VERSION;
 			}
 			else
 			{
@@ -1539,7 +1539,6 @@ namespace Velnolix
 					// "[1..*]" leaves the result unchanged, so it adds no condition of its own.
 					if (current.Equals("[1..*]"))
 					{
-						wasFound = wasFound;
 						continue;
 					}
 					if (current.StartsWith("ext="))
@@ -1558,7 +1557,7 @@ namespace Velnolix
 					}
 					else if (tags.ToLower().Contains(current.ToLower()))
 					{
-						wasFound = wasFound;
+						// A matching tag keeps the document as found so far.
 					}
 					else
 					{
