@@ -606,13 +606,13 @@ namespace Velnolix {
                 if (fi != null) {
                     DirectoryInfo d = fi.Directory;
                     if (d.Exists) {
-                        FileSystemInfo[] patime = fi.Directory.GetFileSystemInfos();
-                        foreach (FileSystemInfo pa in patime) {
+                        FileSystemInfo[] siblings = fi.Directory.GetFileSystemInfos();
+                        foreach (FileSystemInfo sibling in siblings) {
                             // Leaves out the document itself so it does not appear among its own
                             // siblings.
-                            if (fi.FullName != pa.FullName) {
-                                Document paD = FileReader.GetInstance().DocumentIndex.GetOrCreateDocument(pa);
-                                result.Add (paD);
+                            if (fi.FullName != sibling.FullName) {
+                                Document siblingDocument = FileReader.GetInstance().DocumentIndex.GetOrCreateDocument(sibling);
+                                result.Add (siblingDocument);
                             }
                         }
                     }

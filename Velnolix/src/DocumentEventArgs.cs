@@ -5,7 +5,7 @@ namespace Velnolix
 {
     public class DocumentEventArgs : EventArgs
     {
-        Document v;
+        Document myDocument;
 
         public DocumentEventArgs(Document doc)
         {
@@ -13,8 +13,8 @@ namespace Velnolix
         }
         public Document Document
         {
-            get { return v; }
-            set { v = value; }
+            get { return myDocument; }
+            set { myDocument = value; }
         }
 
         /// <summary>

@@ -11,15 +11,15 @@ namespace Velnolix
         /// <summary>
         /// The reference file or folder that every Match call compares against.
         /// </summary>
-        private FileSystemInfo di;
+        private FileSystemInfo myFileOrFolder;
 
         /// <summary>
         /// Initializes a new instance of FileSystemMatcher.
         /// </summary>
-        /// <param name="di">The file system object for which to search.</param>
-        public FileSystemMatcher(FileSystemInfo di)
+        /// <param name="fileOrFolder">The file system object for which to search.</param>
+        public FileSystemMatcher(FileSystemInfo fileOrFolder)
         {
-            this.di = di;
+            myFileOrFolder = fileOrFolder;
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Velnolix
         {
             // This is an ordinal comparison that respects case. It is stricter than the
             // lower-cased keys used in Documents.
-            if (this.di.FullName == item.FullName)
+            if (myFileOrFolder.FullName == item.FullName)
             {
                 return true;
             }

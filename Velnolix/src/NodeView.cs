@@ -51,15 +51,15 @@ namespace Velnolix
                     result = myNode.Name;
                     break;
                 case ViewKind.TagAndCount:
-                    // TagAndCount expects either a TagClass or a TagType. Any other node leaves sc
-                    // null and throws on sc.Name.
-                    TagClass pc = myNode as TagClass;
-                    TagType sc = myNode as TagType;
+                    // TagAndCount expects either a TagClass or a TagType. Any other node leaves
+                    // tagType null and throws on tagType.Name.
+                    TagClass tagClass = myNode as TagClass;
+                    TagType tagType = myNode as TagType;
                     // A class shows how many types it contains, for example "Colors (3)". A type
                     // shows its UsageCount.
-                    if (pc != null)
-                        result = string.Format("{0} ({1})", pc.Name, pc.TagTypes.Count);
-                    else result = string.Format("{0} ({1})", sc.Name, sc.UsageCount);                        
+                    if (tagClass != null)
+                        result = string.Format("{0} ({1})", tagClass.Name, tagClass.TagTypes.Count);
+                    else result = string.Format("{0} ({1})", tagType.Name, tagType.UsageCount);                        
                     break;
                 default:
                     result = string.Empty;
