@@ -34,7 +34,7 @@ namespace Velnolix
                     // This adds the entry directly, without CreateFile, so OnDocumentAdded is not
                     // raised for documents created through this indexer.
                     File file = new File(key, string.Empty);
-                    Add(key,(Document)file);
+                    Add(key, file);
                 }
                 return base[key];
             }            
@@ -83,8 +83,7 @@ namespace Velnolix
             }
             else
             {
-                Document doc = CreateFile(key, null);
-                return doc;
+                return CreateFile(key, null);
             }
         }
 
@@ -133,8 +132,7 @@ namespace Velnolix
             {
                 // The key is passed on as given. CreateUri then stores the document under the
                 // WebDocument's Identifier, which is the same AbsoluteUri.
-                Document doc = CreateUri(key, null, null);
-                return doc;
+                return CreateUri(key, null, null);
             }
         }
 

@@ -72,7 +72,6 @@ namespace Velnolix
             {
                 try
                 {
-                    FileReader reader = FileReader.GetInstance();
                     FileInfo fi = Info as FileInfo;
                     DirectoryInfo di = Info as DirectoryInfo;
                     bool succes = false;

@@ -1785,8 +1785,7 @@ namespace Velnolix
 			if (di == null)
 				return tagtypes;
 
-			TagInstanceList tilist = KeywordInstances;
-			List<TagInstance> folderInstances = tilist.FindAll(new TagInstanceMatcher(di.FullName).Match);
+			List<TagInstance> folderInstances = KeywordInstances.FindAll(new TagInstanceMatcher(di.FullName).Match);
 
 			if (showEmptyTag)
 			{

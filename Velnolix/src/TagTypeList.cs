@@ -49,16 +49,16 @@ namespace Velnolix {
         /// <summary>
         /// Gets the alphabetical group.
         /// </summary>
-        /// <param name="ti">The ti.</param>
-        public TagType GetAlphabeticalGroup(TagType ti) {
-            if (ti == null) return null;
-            if (ti.Name == null) return null;
-            if (ti.Name.Length == 0) return null;
+        /// <param name="tagType">The tag type.</param>
+        public TagType GetAlphabeticalGroup(TagType tagType) {
+            if (tagType == null) return null;
+            if (tagType.Name == null) return null;
+            if (tagType.Name.Length == 0) return null;
 
             // Returns a new TagType named by the lowercase first letter, for example "Boek" gives
             // "b". GetAlphabeticalTree looks this instance up as a key, so the lookup only finds
             // the group when keys compare by name.
-            return new TagType(ti.Name.Substring(0, 1).ToLower());
+            return new TagType(tagType.Name.Substring(0, 1).ToLower());
         }
 
         /// <summary>
@@ -86,9 +86,9 @@ namespace Velnolix {
             foreach (string tn in GetAlphabeticalIndex()) {
                 // Creates an empty group for each letter first, so the lookup below finds a key
                 // for every tag with a non-empty name.
-                TagType ti = new TagType(tn);
-                if (!tag2instance.ContainsKey(ti)) {
-                    tag2instance[ti] = new List<INode>();
+                TagType group = new TagType(tn);
+                if (!tag2instance.ContainsKey(group)) {
+                    tag2instance[group] = new List<INode>();
                 }
             }
             foreach (TagType t in this) {
@@ -145,18 +145,17 @@ namespace Velnolix {
         /// </summary>
         /// <param name="tagName">Name of the tag.</param>
         public TagType CreateOrGet(string tagName) {
-            INode tt = new TagType(tagName);
+            TagType tt = new TagType(tagName);
             // This passes the EqualName method as a predicate, so List.Find is called rather than
             // the exact-name Find above. The match is therefore made by EqualName.
-            INode found = Find(tt.EqualName);
-            TagType ttFound = found as TagType;
+            TagType ttFound = Find(tt.EqualName) as TagType;
             if (ttFound == null) {
                 Add(tt);
-                ttFound = tt as TagType;
+                ttFound = tt;
                 // Raised only when a new tag type is added, never when an existing one is
                 // returned.
                 if (OnTagTypeAdded != null)
-                    OnTagTypeAdded(tt as TagType);
+                    OnTagTypeAdded(tt);
             }
             return ttFound;
         }
