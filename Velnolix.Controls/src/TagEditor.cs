@@ -66,11 +66,10 @@ namespace Velnolix.Controls
 
 				mySource = value;
 
-				ITaggedFileList filelist = mySource;
-				if (filelist != null)
+				if (mySource != null)
 				{
 					mySourceDelegate = new TaggedFileListDelegate(filelist_SelectionChanged);
-					filelist.SelectionChanged += mySourceDelegate;
+					mySource.SelectionChanged += mySourceDelegate;
 				}
 			}
 		}
@@ -93,7 +92,6 @@ namespace Velnolix.Controls
 		{
 			if (e != null)
 			{
-				Document doc = e.Document;
 				if (e.Document != null)
 				{
 					try
@@ -102,7 +100,7 @@ namespace Velnolix.Controls
 						// restores it even if loading throws.
 						delayedWrite.Silent = true;
 						    // modifying the text locally should not trigger writeback
-						CurrentDocument = doc;
+						CurrentDocument = e.Document;
 					}
 					finally
 					{
