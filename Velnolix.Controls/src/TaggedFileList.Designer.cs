@@ -25,14 +25,14 @@ namespace Velnolix.Controls
             this.tsmiExpandFolder = new System.Windows.Forms.ToolStripMenuItem();
             this.toonInVerkennerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toonNetwerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.hernoemenToolStripMenuItem = new System.Windows.Forms.ToolStripSeparator();
-            this.hernoemenToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toonNetwerkToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
+            this.hernoemenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.verwijderenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiRotatePDF = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiSplitPDF = new System.Windows.Forms.ToolStripMenuItem();
-            this.veToolStripMenuItem = new System.Windows.Forms.ToolStripSeparator();
-            this.verewiToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.uitDeLijstHalenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.imageList2 = new System.Windows.Forms.ImageList(this.components);
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.tsbtnClearWorkbench = new System.Windows.Forms.ToolStripButton();
@@ -134,14 +134,14 @@ namespace Velnolix.Controls
             this.tsmiExpandFolder,
             this.toonInVerkennerToolStripMenuItem,
             this.openenToolStripMenuItem,
-            this.toonNetwerToolStripMenuItem,
+            this.toonNetwerkToolStripMenuItem,
+            this.toolStripSeparator6,
             this.hernoemenToolStripMenuItem,
-            this.hernoemenToolStripMenuItem1,
             this.verwijderenToolStripMenuItem,
             this.tsmiRotatePDF,
             this.tsmiSplitPDF,
-            this.veToolStripMenuItem,
-            this.verewiToolStripMenuItem});
+            this.toolStripSeparator5,
+            this.uitDeLijstHalenToolStripMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             resources.ApplyResources(this.contextMenuStrip1, "contextMenuStrip1");
             this.contextMenuStrip1.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuStrip1_Opening);
@@ -164,23 +164,23 @@ namespace Velnolix.Controls
             resources.ApplyResources(this.openenToolStripMenuItem, "openenToolStripMenuItem");
             this.openenToolStripMenuItem.Click += new System.EventHandler(this.openenToolStripMenuItem_Click);
             // 
-            // toonNetwerToolStripMenuItem
+            // toonNetwerkToolStripMenuItem
             // 
-            this.toonNetwerToolStripMenuItem.Name = "toonNetwerToolStripMenuItem";
-            resources.ApplyResources(this.toonNetwerToolStripMenuItem, "toonNetwerToolStripMenuItem");
-            this.toonNetwerToolStripMenuItem.Click += new System.EventHandler(this.toonNetwerToolStripMenuItem_Click);
+            this.toonNetwerkToolStripMenuItem.Name = "toonNetwerkToolStripMenuItem";
+            resources.ApplyResources(this.toonNetwerkToolStripMenuItem, "toonNetwerkToolStripMenuItem");
+            this.toonNetwerkToolStripMenuItem.Click += new System.EventHandler(this.toonNetwerkToolStripMenuItem_Click);
+            // 
+            // toolStripSeparator6
+            // 
+            this.toolStripSeparator6.Name = "toolStripSeparator6";
+            resources.ApplyResources(this.toolStripSeparator6, "toolStripSeparator6");
+            this.toolStripSeparator6.Click += new System.EventHandler(this.toolStripSeparator6_Click);
             // 
             // hernoemenToolStripMenuItem
             // 
             this.hernoemenToolStripMenuItem.Name = "hernoemenToolStripMenuItem";
             resources.ApplyResources(this.hernoemenToolStripMenuItem, "hernoemenToolStripMenuItem");
             this.hernoemenToolStripMenuItem.Click += new System.EventHandler(this.hernoemenToolStripMenuItem_Click);
-            // 
-            // hernoemenToolStripMenuItem1
-            // 
-            this.hernoemenToolStripMenuItem1.Name = "hernoemenToolStripMenuItem1";
-            resources.ApplyResources(this.hernoemenToolStripMenuItem1, "hernoemenToolStripMenuItem1");
-            this.hernoemenToolStripMenuItem1.Click += new System.EventHandler(this.hernoemenToolStripMenuItem1_Click);
             // 
             // verwijderenToolStripMenuItem
             // 
@@ -200,16 +200,16 @@ namespace Velnolix.Controls
             this.tsmiSplitPDF.Name = "tsmiSplitPDF";
             this.tsmiSplitPDF.Click += new System.EventHandler(this.tsmiSplitPDF_Click);
             // 
-            // veToolStripMenuItem
+            // toolStripSeparator5
             // 
-            this.veToolStripMenuItem.Name = "veToolStripMenuItem";
-            resources.ApplyResources(this.veToolStripMenuItem, "veToolStripMenuItem");
+            this.toolStripSeparator5.Name = "toolStripSeparator5";
+            resources.ApplyResources(this.toolStripSeparator5, "toolStripSeparator5");
             // 
-            // verewiToolStripMenuItem
+            // uitDeLijstHalenToolStripMenuItem
             // 
-            this.verewiToolStripMenuItem.Name = "verewiToolStripMenuItem";
-            resources.ApplyResources(this.verewiToolStripMenuItem, "verewiToolStripMenuItem");
-            this.verewiToolStripMenuItem.Click += new System.EventHandler(this.verewiToolStripMenuItem_Click);
+            this.uitDeLijstHalenToolStripMenuItem.Name = "uitDeLijstHalenToolStripMenuItem";
+            resources.ApplyResources(this.uitDeLijstHalenToolStripMenuItem, "uitDeLijstHalenToolStripMenuItem");
+            this.uitDeLijstHalenToolStripMenuItem.Click += new System.EventHandler(this.uitDeLijstHalenToolStripMenuItem_Click);
             // 
             // imageList2
             // 
@@ -260,7 +260,7 @@ namespace Velnolix.Controls
             this.tsbtnSpecificDirectory.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             resources.ApplyResources(this.tsbtnSpecificDirectory, "tsbtnSpecificDirectory");
             this.tsbtnSpecificDirectory.Name = "tsbtnSpecificDirectory";
-            this.tsbtnSpecificDirectory.Click += new System.EventHandler(this.toolStripButton2_Click_1);
+            this.tsbtnSpecificDirectory.Click += new System.EventHandler(this.tsbtnSpecificDirectory_Click);
             // 
             // tsbtnSpecificUri
             // 
@@ -438,12 +438,12 @@ namespace Velnolix.Controls
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem openenToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem toonInVerkennerToolStripMenuItem;
-        private System.Windows.Forms.ToolStripSeparator hernoemenToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem hernoemenToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator6;
+        private System.Windows.Forms.ToolStripMenuItem hernoemenToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem verwijderenToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem verewiToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem uitDeLijstHalenToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem tsmiSplitPDF;
-        private System.Windows.Forms.ToolStripSeparator veToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
         private System.Windows.Forms.ToolStripSplitButton toolStripButton1;
         private System.Windows.Forms.ToolStripMenuItem vandaagToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem gisterenToolStripMenuItem;
@@ -458,7 +458,7 @@ namespace Velnolix.Controls
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem bewaakteMappenInstellenToolStripMenuItem;
         private System.Windows.Forms.ToolStripButton tsmiFileTagFilterNone;
-        private System.Windows.Forms.ToolStripMenuItem toonNetwerToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem toonNetwerkToolStripMenuItem;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ToolStripButton tsbtnSpecificUri;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;

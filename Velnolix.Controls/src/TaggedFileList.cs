@@ -198,7 +198,7 @@ namespace Velnolix.Controls
             {
                 lvi.Tag = doc;
                 WebDocument wd = doc as WebDocument;
-                lvi.ImageIndex = GetIconIndex((WebDocument)doc);
+                lvi.ImageIndex = GetIconIndex(wd);
                 if (wd.HasTitle)
                 {
                     lvi.Text = wd.Title;
@@ -362,31 +362,31 @@ namespace Velnolix.Controls
                 if (value != myCurrentDocument)
                 {
                     myCurrentDocument = value;
-                    if (q != null)
+                    if (selectionChangedHandler != null)
                     {
                         // only raise event when current document changes
                         if (value == null)
-                            q(this, DocumentEventArgs.Empty);
+                            selectionChangedHandler(this, DocumentEventArgs.Empty);
                         else
-                            q(this, new DocumentEventArgs(value));
+                            selectionChangedHandler(this, new DocumentEventArgs(value));
                     }
                 }
             }
         }
 
-        TaggedFileListDelegate q;
+        TaggedFileListDelegate selectionChangedHandler;
         public event TaggedFileListDelegate SelectionChanged
         {
             add
             {
                 // Handlers are added and removed under a lock on this control.
                 lock (this)
-                    q += value;
+                    selectionChangedHandler += value;
             }
             remove
             {
                 lock (this)
-                    q -= value;
+                    selectionChangedHandler -= value;
             }
         }
 
@@ -465,8 +465,7 @@ namespace Velnolix.Controls
         {
             if (lvi == null)
                 return null;
-            Document doc = lvi.Tag as Document;
-            return doc;
+            return lvi.Tag as Document;
         }
 
         private Document GetSelectedDocument()
@@ -837,10 +836,9 @@ namespace Velnolix.Controls
                 // The first column grows by 20 pixels on every expand.
                 lstIcons.Columns[0].Width += 20;
                 lstIcons.Columns[0].TextAlign = HorizontalAlignment.Right;
-                int cc = lstIcons.Items[si].IndentCount + 1;
+                int childIndent = lstIcons.Items[si].IndentCount + 1;
 
                 ListViewItem lvi;
-                ListViewGroup lvg;
                 foreach (Document doc in documents)
                 {
                     if (doc.GetType() == typeof(Page))
@@ -860,11 +858,10 @@ namespace Velnolix.Controls
                     else
                     {
                         lvi = Insert(doc, si = si + 1, lstIcons.SelectedItems[0].Group);
-                        lvg = lstIcons.SelectedItems[0].Group;
                     }
                     // Every inserted child gets one more indent than the selected row. IsExpanded,
                     // CollapseNode and GotoParentNode depend on this indent.
-                    lvi.IndentCount = cc;
+                    lvi.IndentCount = childIndent;
                 }
                 // Switching Alignment away and back forces the ListView to lay out the inserted
                 // rows again.
@@ -877,7 +874,7 @@ namespace Velnolix.Controls
         private void GotoParentNode()
         {
             int si = SelectedIndex;
-            int cc = lstIcons.Items[si].IndentCount;
+            int indentCount = lstIcons.Items[si].IndentCount;
             bool next = true;
             // Walks upward past rows at the selected row's indent or deeper and stops at the first
             // row with a smaller indent, or at row 0. For example, indents [0,1,2,1] with row 3
@@ -885,7 +882,7 @@ namespace Velnolix.Controls
             while (si > 0 && next == true)
             {
                 si--;
-                next = (lstIcons.Items[si].IndentCount >= cc);
+                next = (lstIcons.Items[si].IndentCount >= indentCount);
             }
             lstIcons.Items[si].Selected = true;
         }
@@ -1011,7 +1008,7 @@ namespace Velnolix.Controls
             }
         }
 
-        private void verewiToolStripMenuItem_Click(object sender, EventArgs e)
+        private void uitDeLijstHalenToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DoKeyUp(this, new KeyEventArgs(Keys.Delete));
         }
@@ -1045,28 +1042,28 @@ namespace Velnolix.Controls
                 // The row text is set below from the document, never from the typed label.
                 e.CancelEdit = true;
                 String label = e.Label;
-                ListViewItem sender2 = lstIcons.Items[e.Item];
-                File file = sender2.Tag as File;
-                bool ll;
+                ListViewItem item = lstIcons.Items[e.Item];
+                File file = item.Tag as File;
+                bool renamed;
                 if (file != null)
                 {
                     // The row text changes only when the rename succeeds.
-                    ll = file.Rename(label);
-                    if (ll)
+                    renamed = file.Rename(label);
+                    if (renamed)
                     {
-                        SetListViewItemText(sender2, file);
+                        SetListViewItemText(item, file);
                     }
                 }
                 else
                 {
-                    WebDocument wfi = sender2.Tag as WebDocument;
+                    WebDocument wfi = item.Tag as WebDocument;
                     if (wfi != null)
                     {
-                        ll = wfi.Rename(label);
-                        if (ll)
+                        renamed = wfi.Rename(label);
+                        if (renamed)
                         {
-                            sender2.Text = wfi.Title;
-                            sender2.ToolTipText = wfi.Uri.AbsoluteUri;
+                            item.Text = wfi.Title;
+                            item.ToolTipText = wfi.Uri.AbsoluteUri;
                         }
                     }
                 }
@@ -1168,14 +1165,12 @@ namespace Velnolix.Controls
         {
             List<String> fileNames = new List<string>();
             File file;
-            string fullname;
             foreach (ListViewItem lvi in lstIcons.SelectedItems)
             {
                 file = lvi.Tag as File;
                 if (file != null)
                 {
-                    fullname = (lvi.Tag as Document).Info.FullName;
-                    fileNames.Add(fullname);
+                    fileNames.Add(file.Info.FullName);
                 }
             }
             DataObject dataObject = new DataObject(DataFormats.FileDrop, fileNames.ToArray());
@@ -1189,8 +1184,7 @@ namespace Velnolix.Controls
         {
             try
             {
-                int v = FileIcons.IconIndex(fName, true, Raccoom.Win32.ShellIconStateConstants.ShellIconStateNormal);
-                return v;
+                return FileIcons.IconIndex(fName, true, Raccoom.Win32.ShellIconStateConstants.ShellIconStateNormal);
             }
             catch
             {
@@ -1367,23 +1361,23 @@ namespace Velnolix.Controls
 
         }
 
-        private void hernoemenToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void hernoemenToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DoKeyUp(this, new KeyEventArgs(Keys.F2));
         }
 
-        private void hernoemenToolStripMenuItem_Click(object sender, EventArgs e)
+        private void toolStripSeparator6_Click(object sender, EventArgs e)
         {
 
         }
 
-        private void toonNetwerToolStripMenuItem_Click(object sender, EventArgs e)
+        private void toonNetwerkToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if(CurrentDocument != null)
             {
-                NetworkView dspw = new NetworkView();
-                (dspw.GraphControl as IGraph).CenterNode = CurrentDocument;
-                dspw.ShowDialog(this.ParentForm);
+                NetworkView networkView = new NetworkView();
+                networkView.GraphControl.CenterNode = CurrentDocument;
+                networkView.ShowDialog(this.ParentForm);
             }
         }
 
@@ -1428,7 +1422,7 @@ namespace Velnolix.Controls
                 Add(ue.Result);
         }
 
-        private void toolStripButton2_Click_1(object sender, EventArgs e)
+        private void tsbtnSpecificDirectory_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog fbd = new FolderBrowserDialog();
             fbd.ShowNewFolderButton = false;
@@ -1489,25 +1483,25 @@ namespace Velnolix.Controls
                 ListViewItem lviy = y as ListViewItem;
                 Document dix = lvix.Tag as Document;
                 Document diy = lviy.Tag as Document;
-                bool dixIsWeb;
+                bool dixIsFolder;
                 if (dix.GetType() == typeof(WebDocument))
-                    dixIsWeb = false;
-                else dixIsWeb = dix.Info.GetType() == typeof(DirectoryInfo);
-                bool diyIsWeb;
+                    dixIsFolder = false;
+                else dixIsFolder = dix.Info.GetType() == typeof(DirectoryInfo);
+                bool diyIsFolder;
                 if (diy.GetType() == typeof(WebDocument))
-                    diyIsWeb = false;
-                else diyIsWeb = diy.Info.GetType() == typeof(DirectoryInfo);
+                    diyIsFolder = false;
+                else diyIsFolder = diy.Info.GetType() == typeof(DirectoryInfo);
 
                 // Sorts folders apart from everything else, and web documents count as
                 // non-folders. Items of the same kind compare equal, so their order among
                 // themselves is not set. In ascending order folders come last.
-                if (dixIsWeb == diyIsWeb)
+                if (dixIsFolder == diyIsFolder)
                 {
                     return 0;
                 }
                 else if (SortOrder == SortOrder.Ascending)
                 {
-                    if (dixIsWeb && !diyIsWeb)
+                    if (dixIsFolder && !diyIsFolder)
                     {
                         return 1;
                     }
@@ -1518,7 +1512,7 @@ namespace Velnolix.Controls
                 }
                 else
                 {
-                    if (dixIsWeb && !diyIsWeb)
+                    if (dixIsFolder && !diyIsFolder)
                     {
                         return -1;
                     }
