@@ -61,7 +61,7 @@ namespace Velnolix.Tests
             Document doc = Tagged("net/a.txt", "netx");
             NetworkView view = new NetworkView();
             view.Show();
-            ((IGraph)view.GraphControl).CenterNode = doc;
+            view.GraphControl.CenterNode = doc;
             Assert.Contains(Fr.KeywordTypes.Find("netx"), view.GraphControl.Positions.Keys);
             Assert.Contains(view.GraphControl.Positions.Keys, n => n.Name == "net");
             Assert.Equal(3, view.GraphControl.Positions.Count);

@@ -7,14 +7,6 @@ using Velnolix.datastructure;
 namespace Velnolix.Forms
 {
     /// <summary>
-    /// A view of a centre node among the nodes related to it.
-    /// </summary>
-    public interface IGraph
-    {
-        INode CenterNode { get; set; }
-    }
-
-    /// <summary>
     /// Shows the network of a document: its tags, folder and neighbours.
     /// </summary>
     public class NetworkView : Form
@@ -39,7 +31,7 @@ namespace Velnolix.Forms
     /// Draws CenterNode with its RelatedNodes in a circle around it, each labelled by name and
     /// joined to it by a line. Double-clicking a drawn node makes it the centre.
     /// </summary>
-    public class GraphControl : Control, IGraph
+    public class GraphControl : Control
     {
         private const int Radius = 6;
         private INode myCenterNode;
